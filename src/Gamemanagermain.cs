@@ -175,7 +175,7 @@ public class Gamemanagermain : MonoBehaviour
     }
     public void onrateus()
     {
-
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.flightgame");
     }
 
 
