@@ -118,21 +118,26 @@ public class Gamemanagermain : MonoBehaviour
     {
         levelfailpanel.SetActive(false);
 		Application.LoadLevel(3);
+        AudioListener.volume = 1;
         Time.timeScale = 1.0f;
     }
     public void onRestartpausepanel()
     {
-        levelfailpanel.SetActive(false);
+        pausepanel.SetActive(false);
+		Application.LoadLevel(Application.loadedLevel);
+        AudioListener.volume = 1;
         Time.timeScale = 1.0f;
     }
     public void onmainmenu()
     {
 		Application.LoadLevel(0);
+        AudioListener.volume = 1;
         Time.timeScale = 1.0f;
     }
     public void onnextlevel()
     {
 		Application.LoadLevel(2);
+        AudioListener.volume = 1;
         Time.timeScale = 1.0f;
     }
     public void onpause()

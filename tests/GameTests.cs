@@ -177,14 +177,23 @@ public class GameTests
         player.Run("wait 1");
         player.Run("onRestart");
         Assert.Equal(120, Gamemanagermain.Instance.timermain);
-        player.Run("wait 1");
+        player.Run("wait 121");
         player.Run("onrestartlvlfail");
         Assert.Equal(120, Gamemanagermain.Instance.timermain);
+        Assert.Equal(1, AudioListener.volume);
+        player.Run("wait 1");
+        player.Run("onpause");
+        player.Run("onRestartpausepanel");
+        Assert.Equal(120, Gamemanagermain.Instance.timermain);
+        Assert.False(player.Shows("pausepanel"));
+        Assert.Equal((1f, 1f), (Time.timeScale, AudioListener.volume));
+        player.Run("onpause");
         player.Run("onmainmenu");
-        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal((0, 1f), (Application.loadedLevel, AudioListener.volume));
         player.Load(3);
+        player.Run("wait 121");
         player.Run("onnextlevel");
-        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal((2, 1f), (Application.loadedLevel, AudioListener.volume));
     }
 
     [Fact]
