@@ -224,7 +224,6 @@ public class Gamemanagermain : MonoBehaviour
     {
         
         timermain -= Time.deltaTime;
-        timermaintext.text = string.Format("{00:00}", timermain);
         timermaintext.text = GetTimeString((int)(timermain));
 
         if (timermain <= 0 && !isadshow)
